@@ -463,8 +463,8 @@ namespace TV {
 			// On first run the date marker file is created, a message is shown, the program is
 			// started again through its own executable path and this process is killed, so nothing
 			// after this block runs in that instance.
-			if(System.IO.File.Exists("Img/Date.SQ")==false){
-				System.IO.File.CreateText("Img/Date.SQ");
+			if(System.IO.File.Exists(path+"Date.SQ")==false){
+				System.IO.File.CreateText(path+"Date.SQ");
 				MessageBox.Show("修复一个bug,点击确定重新运行");
 				Help.ShowHelp(null, Application.ExecutablePath);
 				Exit();
@@ -472,8 +472,8 @@ namespace TV {
 			// The marker holds the short date of the last day the ad was closed. Any other text,
 			// including an empty file, shows the ad panel, so it appears at most once per day once
 			// ADclose has written today's date.
-			if(System.IO.File.ReadAllText("Img/Date.SQ")!=DateTime.Now.ToShortDateString()){
-					webBrowser1.Navigate("http://www.adserver.example/AD.html");
+			if(System.IO.File.ReadAllText(path+"Date.SQ")!=DateTime.Now.ToShortDateString()){
+					Invoke(new MethodInvoker(delegate(){webBrowser1.Navigate("http://www.adserver.example/AD.html");}));
 					if(ShowAD==null)ShowAD=new MethodInvoker(delegate(){panel1.Visible=true;});
 					Invoke(ShowAD);
 			}
@@ -507,13 +507,13 @@ namespace TV {
 			}
 			switch(type) {
 				case 1:
-					TVlist.DocumentText=html;
+					Invoke(new MethodInvoker(delegate(){TVlist.DocumentText=html;}));
 					break;
 				case 2:
-					NTlist.DocumentText=html;
+					Invoke(new MethodInvoker(delegate(){NTlist.DocumentText=html;}));
 					break;
 				case 3:
-					LClist.DocumentText=html;
+					Invoke(new MethodInvoker(delegate(){LClist.DocumentText=html;}));
 					break;
 			}
 		}
@@ -601,7 +601,7 @@ namespace TV {
 			LCb.Enabled=p1.Visible=p2.Visible=false;
 		}
 		private void play() {//播放
-			Mplay.URL=url;
+			Invoke(new MethodInvoker(delegate(){Mplay.URL=url;}));
 		}
 		/// <summary>
 		/// 视频播放状态变更
@@ -653,12 +653,12 @@ namespace TV {
 		/// 广告
 		/// </summary>
 		private void ADclose() {
-			webBrowser1.Dispose();
+			Invoke(new MethodInvoker(delegate(){webBrowser1.Dispose();}));
 			// The ad stays visible 2.5 seconds after a click opens a new window, then today's date
 			// is stored so it is not shown again today.
 			System.Threading.Thread.Sleep(2500);
-			System.IO.File.WriteAllText("Img/Date.SQ",DateTime.Now.ToShortDateString());
-			panel1.Visible=false;
+			System.IO.File.WriteAllText(path+"Date.SQ",DateTime.Now.ToShortDateString());
+			Invoke(new MethodInvoker(delegate(){panel1.Visible=false;}));
 		}
 
 		private void exit_Click(object sender, System.EventArgs e) {

@@ -13,11 +13,14 @@ public class TvMTests {
 	static readonly string Folder=Path.Combine(Path.GetTempPath(),"tv-tests-"+Process.GetCurrentProcess().Id);
 
 	// Opens the real window with Img/Date.SQ holding dateText and pumps until its load thread has read the list.
+	// The test host's StartupPath is the SDK's own folder, so the window's Img path is pointed at Folder,
+	// and Windows Forms' cross-thread check is on, as under a debugger.
 	static tvM Open(string dateText) {
 		Directory.CreateDirectory(Path.Combine(Folder,"Img"));
-		Environment.CurrentDirectory=Folder;
-		File.WriteAllText("Img/Date.SQ",dateText);
+		File.WriteAllText(Path.Combine(Folder,"Img","Date.SQ"),dateText);
+		Control.CheckForIllegalCrossThreadCalls=true;
 		tvM form=new tvM();
+		typeof(tvM).GetField("path",BindingFlags.NonPublic|BindingFlags.Static).SetValue(null,Folder+"/Img/");
 		form.Show();
 		Pump(() => Field(form,"x") is XmlNodeList nodes && nodes.Count>0 && nodes[0].Name=="L");
 		Pump(() => false,500);
@@ -111,8 +114,16 @@ public class TvMTests {
 
 	[Fact]
 	public void AdShowsOnceADay() {
-		using(tvM form=Open("2000-01-01"))
-			Assert.True(Get<Panel>(form,"panel1").Visible);
+		using(tvM form=Open("2000-01-01")) {
+			Panel panel=Get<Panel>(form,"panel1");
+			Assert.True(panel.Visible);
+			// A click on the ad opens a new window; the panel then closes and today is stored.
+			typeof(WebBrowser).GetMethod("OnNewWindow",BindingFlags.NonPublic|BindingFlags.Instance)
+				.Invoke(panel.Controls["webBrowser1"],new object[]{new System.ComponentModel.CancelEventArgs()});
+			Pump(() => !panel.Visible,5000);
+			Assert.False(panel.Visible);
+			Assert.Equal(DateTime.Now.ToShortDateString(),File.ReadAllText(Path.Combine(Folder,"Img","Date.SQ")));
+		}
 		using(tvM form=Open(DateTime.Now.ToShortDateString()))
 			Assert.False(Get<Panel>(form,"panel1").Visible);
 	}
@@ -130,13 +141,11 @@ public class TvMTests {
 
 	[Fact]
 	public void FirstRunWritesTheDateMarker() {
-		string folder=Path.Combine(Folder,"first-run");
-		Directory.CreateDirectory(Path.Combine(folder,"Img"));
+		string marker=Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"Img","Date.SQ");
+		File.Delete(marker);
 		ProcessStartInfo start=new ProcessStartInfo("mono","\""+Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"TV.exe")+"\"");
-		start.WorkingDirectory=folder;
 		start.UseShellExecute=false;
 		using(Process program=Process.Start(start)) {
-			string marker=Path.Combine(folder,"Img","Date.SQ");
 			Pump(() => File.Exists(marker),30000);
 			if(!program.HasExited) program.Kill();
 			Assert.True(File.Exists(marker));
