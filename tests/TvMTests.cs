@@ -8,7 +8,7 @@ using AxWMPLib;
 using TV;
 using Xunit;
 
-// One class: the tests share the working folder and the Windows Forms thread, so they run one after another.
+// One class: the tests share the test folder and the Windows Forms thread, so they run one after another.
 public class TvMTests {
 	static readonly string Folder=Path.Combine(Path.GetTempPath(),"tv-tests-"+Process.GetCurrentProcess().Id);
 
