@@ -459,7 +459,6 @@ namespace TV {
 			加载INDEX处理顺序
 		 </summary>*/
 		private void load() {
-			MethodInvoker ShowAD=null;
 			// On first run the date marker file is created, a message is shown, the program is
 			// started again through its own executable path and this process is killed, so nothing
 			// after this block runs in that instance.
@@ -474,8 +473,7 @@ namespace TV {
 			// ADclose has written today's date.
 			if(System.IO.File.ReadAllText(path+"Date.SQ")!=DateTime.Now.ToShortDateString()){
 					Invoke(new MethodInvoker(delegate(){webBrowser1.Navigate("http://www.adserver.example/AD.html");}));
-					if(ShowAD==null)ShowAD=new MethodInvoker(delegate(){panel1.Visible=true;});
-					Invoke(ShowAD);
+					Invoke(new MethodInvoker(delegate(){panel1.Visible=true;}));
 			}
 			a=new string[]{"#t1","#t2"};//需转义的部分
 			b=new string[]{"t1.gif","t2.gif"};//待转义的部分 图片资料
@@ -535,7 +533,6 @@ namespace TV {
 				sa.Append("</ul></div>");
 				System.Threading.Thread.Sleep(10);
 			}
-			node=sa.ToString();
 			// The completion handler is attached before DocumentText is set, so the double-click
 			// handlers are wired onto the li items when the generated page finishes loading.
 			if(type==1){
@@ -547,7 +544,7 @@ namespace TV {
 			}
 			// mid is only non-empty for the camera pane, where the bottom ad HTML follows the
 			// list.
-			DealWith(a,b,5,part1+node+mid+part2,type);
+			DealWith(a,b,5,part1+sa.ToString()+mid+part2,type);
 		}
 		private void NTlist_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
 			foreach(HtmlElement he in NTlist.Document.GetElementsByTagName("li"))
@@ -672,11 +669,7 @@ namespace TV {
 			Exit();
 		}
 		private void Exit() {
-			System.Diagnostics.Process MyProcess;
-
-			MyProcess = System.Diagnostics.Process.GetCurrentProcess();
-
-			MyProcess.Kill();
+			System.Diagnostics.Process.GetCurrentProcess().Kill();
 		}
 
 		private void webBrowser1_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
