@@ -53,12 +53,12 @@ namespace TV {
 		private Glass.GlassButton glassButton3;
 		private Glass.GlassButton glassButton1;
 
-		string[] a=null;//需转义的部分
-		string[] b=null;//待转义的部分 图片资料
+		string[] placeholders=null;//需转义的部分
+		string[] images=null;//待转义的部分 图片资料
 
-		private System.Windows.Forms.HtmlElement he=null;//节目单元素
+		private System.Windows.Forms.HtmlElement playing=null;//节目单元素
 
-		System.Xml.XmlNodeList x=null;
+		System.Xml.XmlNodeList groups=null;
 		System.Xml.XmlDocument xd=null;//节目单XML解析操作
 
 		public tvM() {
@@ -475,12 +475,12 @@ namespace TV {
 					Invoke(new MethodInvoker(delegate(){webBrowser1.Navigate("http://www.adserver.example/AD.html");}));
 					Invoke(new MethodInvoker(delegate(){panel1.Visible=true;}));
 			}
-			a=new string[]{"#t1","#t2"};//需转义的部分
-			b=new string[]{"t1.gif","t2.gif"};//待转义的部分 图片资料
+			placeholders=new string[]{"#t1","#t2"};//需转义的部分
+			images=new string[]{"t1.gif","t2.gif"};//待转义的部分 图片资料
 			// All three panes start from the same begin HTML, with the two image placeholders
 			// replaced.
 			for(int i=0;i<3;i++){
-				DealWith(a,b,2,begin,i+1);
+				DealWith(placeholders,images,2,begin,i+1);
 				System.Threading.Thread.Sleep(10);
 			}
 			xd=new System.Xml.XmlDocument();
@@ -488,8 +488,8 @@ namespace TV {
 
 			xd.LoadXml(list);
 
-			a=new string[]{"#t1","#t2","#t3","#t4","#t5"};//需转义的部分
-			b=new string[]{"t1.gif","t2.gif","t3.gif","t4.gif","t5.gif"};//待转义的部分 图片资料
+			placeholders=new string[]{"#t1","#t2","#t3","#t4","#t5"};//需转义的部分
+			images=new string[]{"t1.gif","t2.gif","t3.gif","t4.gif","t5.gif"};//待转义的部分 图片资料
 			listdata("T","",1);
 			listdata("N","",2);
 			listdata("L",tj,3);
@@ -519,18 +519,18 @@ namespace TV {
 			处理 select 节目单
 		 </summary>*/
 		private void listdata(string node,string mid,int type) {
-			x=xd.DocumentElement.GetElementsByTagName(node);
-			System.Text.StringBuilder sa=new System.Text.StringBuilder();
-			for(int i=0;i<x.Count;i++) {
+			groups=xd.DocumentElement.GetElementsByTagName(node);
+			System.Text.StringBuilder html=new System.Text.StringBuilder();
+			for(int i=0;i<groups.Count;i++) {
 				// Attribute order in the list XML matters. Attributes[0] of a group is its
 				// heading, and for each child Attributes[0] is the display name and Attributes[1]
 				// the stream address.
-				sa.Append("<div><img /><h5>"+x[i].Attributes[0].InnerText+"</h5><ul>");
-				for(int j=0;j<x[i].ChildNodes.Count;j++) {
-					sa.Append("<li Url=\""+x[i].ChildNodes[j].Attributes[1].InnerText+"\" >"+x[i].ChildNodes[j].Attributes[0].InnerText+"</li>");
+				html.Append("<div><img /><h5>"+groups[i].Attributes[0].InnerText+"</h5><ul>");
+				for(int j=0;j<groups[i].ChildNodes.Count;j++) {
+					html.Append("<li Url=\""+groups[i].ChildNodes[j].Attributes[1].InnerText+"\" >"+groups[i].ChildNodes[j].Attributes[0].InnerText+"</li>");
 					System.Threading.Thread.Sleep(10);
 				}
-				sa.Append("</ul></div>");
+				html.Append("</ul></div>");
 				System.Threading.Thread.Sleep(10);
 			}
 			// The completion handler is attached before DocumentText is set, so the double-click
@@ -544,7 +544,7 @@ namespace TV {
 			}
 			// mid is only non-empty for the camera pane, where the bottom ad HTML follows the
 			// list.
-			DealWith(a,b,5,part1+sa.ToString()+mid+part2,type);
+			DealWith(placeholders,images,5,part1+html.ToString()+mid+part2,type);
 		}
 		private void NTlist_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
 			foreach(HtmlElement he in NTlist.Document.GetElementsByTagName("li"))
@@ -552,35 +552,35 @@ namespace TV {
 		}
 		private void LClist_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
 			foreach(HtmlElement he in LClist.Document.GetElementsByTagName("li"))
-				he.DoubleClick+=new HtmlElementEventHandler(he1_DoubleClick);
+				he.DoubleClick+=new HtmlElementEventHandler(camera_DoubleClick);
 		}
 		private void TVlist_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
 			foreach(HtmlElement he in TVlist.Document.GetElementsByTagName("li"))
 				he.DoubleClick+=new HtmlElementEventHandler(he_DoubleClick);
 		}
 		private void he_DoubleClick(object sender,HtmlElementEventArgs e) {
-			// he remembers the last entry played, so double-clicking the same entry again does not
-			// restart playback.
-			if(he!=(HtmlElement)sender) {
+			// playing remembers the last entry played, so double-clicking the same entry again does
+			// not restart playback.
+			if(playing!=(HtmlElement)sender) {
 				url=((HtmlElement)sender).GetAttribute("Url");
 				System.Threading.Thread p=new System.Threading.Thread(new System.Threading.ThreadStart(play));//新线程加载
 				p.IsBackground=true;//设为后台线程
 				p.Start();
-				he=(HtmlElement)sender;
+				playing=(HtmlElement)sender;
 			}
 		}
 		/// <summary>
 		/// 摄像头播放
 		/// </summary>
-		private void he1_DoubleClick(object sender, System.Windows.Forms.HtmlElementEventArgs e) {
-			if(he!=(HtmlElement)sender) {
+		private void camera_DoubleClick(object sender, System.Windows.Forms.HtmlElementEventArgs e) {
+			if(playing!=(HtmlElement)sender) {
 				// Camera entries carry only a user value in their Url attribute, which is appended
 				// to the stream query.
 				url="http://www.camstreams.com/asx.asp?user="+((HtmlElement)sender).GetAttribute("Url");
 				System.Threading.Thread p=new System.Threading.Thread(new System.Threading.ThreadStart(play));//新线程加载
 				p.IsBackground=true;//设为后台线程
 				p.Start();
-				he=(HtmlElement)sender;
+				playing=(HtmlElement)sender;
 			}
 		}
 		private void TVb_Click(object sender, System.EventArgs e) {

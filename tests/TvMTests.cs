@@ -22,7 +22,7 @@ public class TvMTests {
 		tvM form=new tvM();
 		typeof(tvM).GetField("path",BindingFlags.NonPublic|BindingFlags.Static).SetValue(null,Folder+"/Img/");
 		form.Show();
-		Pump(() => Field(form,"x") is XmlNodeList nodes && nodes.Count>0 && nodes[0].Name=="L");
+		Pump(() => Field(form,"groups") is XmlNodeList nodes && nodes.Count>0 && nodes[0].Name=="L");
 		Pump(() => false,500);
 		return form;
 	}
@@ -48,7 +48,7 @@ public class TvMTests {
 		using(tvM form=Open(DateTime.Now.ToShortDateString())) {
 			Assert.True(Get<Panel>(form,"p1").Visible);
 			Assert.False(Get<Button>(form,"TVb").Enabled);
-			Assert.Equal("L",((XmlNodeList)Field(form,"x"))[0].Name);
+			Assert.Equal("L",((XmlNodeList)Field(form,"groups"))[0].Name);
 		}
 	}
 
