@@ -480,7 +480,7 @@ namespace TV {
 			// All three panes start from the same begin HTML, with the two image placeholders
 			// replaced.
 			for(int i=0;i<3;i++){
-				DealWith(placeholders,images,2,begin,i+1);
+				DealWith(placeholders,images,placeholders.Length,begin,i+1);
 				System.Threading.Thread.Sleep(10);
 			}
 			xd=new System.Xml.XmlDocument();
@@ -544,7 +544,7 @@ namespace TV {
 			}
 			// mid is only non-empty for the camera pane, where the bottom ad HTML follows the
 			// list.
-			DealWith(placeholders,images,5,part1+html.ToString()+mid+part2,type);
+			DealWith(placeholders,images,placeholders.Length,part1+html.ToString()+mid+part2,type);
 		}
 		private void NTlist_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
 			foreach(HtmlElement he in NTlist.Document.GetElementsByTagName("li"))
