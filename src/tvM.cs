@@ -472,8 +472,7 @@ namespace TV {
 			// including an empty file, shows the ad panel, so it appears at most once per day once
 			// ADclose has written today's date.
 			if(System.IO.File.ReadAllText(path+"Date.SQ")!=DateTime.Now.ToShortDateString()){
-					Invoke(new MethodInvoker(delegate(){webBrowser1.Navigate("http://www.adserver.example/AD.html");}));
-					Invoke(new MethodInvoker(delegate(){panel1.Visible=true;}));
+					Invoke(new MethodInvoker(delegate(){webBrowser1.Navigate("http://www.adserver.example/AD.html");panel1.Visible=true;}));
 			}
 			placeholders=new string[]{"#t1","#t2"};//需转义的部分
 			images=new string[]{"t1.gif","t2.gif"};//待转义的部分 图片资料
