@@ -1,7 +1,7 @@
 // Stand-in for AxWMPLib.AxWindowsMediaPlayer, the Windows Media Player ActiveX control,
 // which is not rebuilt here: it plays nothing. It keeps what is set on it, paints a black
 // surface like an idle player, and its status follows URL, play() and stop(), raising
-// StatusChange on the control's own thread.
+// StatusChange when it changes.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -36,11 +36,6 @@ namespace AxWMPLib {
 		internal void SetStatus(string text) {
 			if(text==state) return;
 			state=text;
-			if(InvokeRequired) BeginInvoke(new MethodInvoker(RaiseStatusChange));
-			else RaiseStatusChange();
-		}
-
-		private void RaiseStatusChange() {
 			if(StatusChange!=null) StatusChange(this,EventArgs.Empty);
 		}
 	}
